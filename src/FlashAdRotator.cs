@@ -21,7 +21,7 @@ namespace AdRotator
         {
             if (blnSWF)
             {
-                StringBuilder sbMsg = new StringBuilder(@"<object classid='clsid:d27cdb6e-ae6d-11cf-96b8-444553540000' ");
+                StringBuilder sbMsg = new StringBuilder(@"<a href='{3}'><object classid='clsid:d27cdb6e-ae6d-11cf-96b8-444553540000' ");
 
                 sbMsg.Append(@"codebase='http://download.macromedia.com/pub/shockwave/cabs/flash/swflash.cab#version=9,0,0,0' width='{0}' height='{1}'>");
                 sbMsg.Append(@"<param name='allowScriptAccess' value='sameDomain' /> ");
@@ -30,12 +30,12 @@ namespace AdRotator
                 sbMsg.Append(@" <param name='quality' value='high' /> ");
 
                 sbMsg.Append(@" <embed src='{2}' quality='high' allowScriptAccess='sameDomain' allowFullScreen='false' ");
-                sbMsg.Append(@" pluginspage='http://www.macromedia.com/go/getflashplayer' type='application/x-shockwave-flash' width='{0}' height='{1}' /></object>");
+                sbMsg.Append(@" pluginspage='http://www.macromedia.com/go/getflashplayer' type='application/x-shockwave-flash' width='{0}' height='{1}' /></object></a>");
 
                 StringBuilder sbToWrite = new StringBuilder();
                 // Placeholders {0} and {1} take the control's Width and Height, and {2} takes the
-                // movie URL in both the param and embed tags. The navigate URL is passed as {3},
-                // but the template never uses it, so the Flash output carries no link.
+                // movie URL in both the param and embed tags; {3} takes the navigate URL, the link
+                // around the player.
                 sbToWrite.AppendFormat(sbMsg.ToString(), this.Width, this.Height, strImgUrl, strNavUrl);
 
                 writer.Write(sbToWrite.ToString());
