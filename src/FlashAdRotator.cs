@@ -34,9 +34,9 @@ namespace AdRotator
 
                 StringBuilder sbToWrite = new StringBuilder();
                 // Placeholders {0} and {1} take the control's Width and Height, and {2} takes the
-                // movie URL in both the param and embed tags; {3} takes the navigate URL, the link
-                // around the player.
-                sbToWrite.AppendFormat(sbMsg.ToString(), this.Width, this.Height, strImgUrl, strNavUrl);
+                // resolved movie URL in both the param and embed tags; {3} takes the resolved
+                // navigate URL, the link around the player.
+                sbToWrite.AppendFormat(sbMsg.ToString(), this.Width, this.Height, ResolveClientUrl(strImgUrl), ResolveClientUrl(strNavUrl));
 
                 writer.Write(sbToWrite.ToString());
             }

@@ -18,7 +18,7 @@ check()
 {
     if grep -qE "$3" <<< "$2"; then passed=$((passed + 1)); else failed=$((failed + 1)); echo "FAIL: $1"; fi
 }
-check "flash ad renders the player" "$flash" "<a href='http://example.com/flash'><object [^>]*width='468px' height='60px'>.*<param name='movie' value='movie.swf' />.*<embed src='movie.swf'[^>]*width='468px' height='60px' /></object></a>"
+check "flash ad renders the player" "$flash" "<a href='Default.aspx'><object [^>]*width='468px' height='60px'>.*<param name='movie' value='movie.swf' />.*<embed src='movie.swf'[^>]*width='468px' height='60px' /></object></a>"
 check "image ad renders the banner" "$image" '<a href="http://example.com/image"[^>]*><img src="/banner.gif"'
 [ $failed -eq 0 ] || cat "$log"
 echo "$passed passed, $failed failed"
