@@ -34,8 +34,8 @@ namespace AdRotator
 
                 StringBuilder sbToWrite = new StringBuilder();
                 // Placeholders {0} and {1} take the control's Width and Height, and {2} takes the
-                // resolved movie URL in both the param and embed tags; {3} takes the resolved
-                // navigate URL, the link around the player.
+                // movie URL in both the param and embed tags. The navigate URL is passed as {3},
+                // the link around the player; both URLs are resolved for the client first.
                 sbToWrite.AppendFormat(sbMsg.ToString(), this.Width, this.Height, ResolveClientUrl(strImgUrl), ResolveClientUrl(strNavUrl));
 
                 writer.Write(sbToWrite.ToString());
