@@ -32,13 +32,10 @@ namespace AdRotator
                 sbMsg.Append(@" <embed src='{2}' quality='high' allowScriptAccess='sameDomain' allowFullScreen='false' ");
                 sbMsg.Append(@" pluginspage='http://www.macromedia.com/go/getflashplayer' type='application/x-shockwave-flash' width='{0}' height='{1}' /></object></a>");
 
-                StringBuilder sbToWrite = new StringBuilder();
                 // Placeholders {0} and {1} take the control's Width and Height, and {2} takes the
                 // movie URL in both the param and embed tags. The navigate URL is passed as {3},
                 // the link around the player; both URLs are resolved for the client first.
-                sbToWrite.AppendFormat(sbMsg.ToString(), this.Width, this.Height, ResolveClientUrl(strImgUrl), ResolveClientUrl(strNavUrl));
-
-                writer.Write(sbToWrite.ToString());
+                writer.Write(sbMsg.ToString(), this.Width, this.Height, ResolveClientUrl(strImgUrl), ResolveClientUrl(strNavUrl));
             }
             else
                 base.Render(writer);
